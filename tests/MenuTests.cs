@@ -40,30 +40,27 @@ public class LevelSelectionTests : EngineTest
         Assert.Equal(new[] { true, false, false, false }, Active(ui.SelectImages));
     }
 
-    [Fact]
-    public void AnOpenLevelShowsLoadingAndLoadsSceneOne()
+    /// <summary>Plays a level with two unlocked: lock panel shown, loading shown, scene asked for.</summary>
+    static (bool, bool, int) Play(int level)
     {
         PlayerPrefs.SetInt("UnlockedLevelNo", 2);
         UiHelper ui = LevelSelection();
-        ui.SetLevel(2);
+        ui.SetLevel(level);
         GameObject lockPanel = Off("LockPanel");
         ui.playLevel(lockPanel);
-        Assert.True(ui.ExitD.activeSelf);
-        Assert.False(lockPanel.activeSelf);
-        Assert.Equal(1, Application.loadedLevel);
+        return (lockPanel.activeSelf, ui.ExitD.activeSelf, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void AnOpenLevelShowsLoadingAndLoadsSceneOne()
+    {
+        Assert.Equal((false, true, 1), Play(2));
     }
 
     [Fact]
     public void ALockedLevelShowsTheLockPanelAndLoadsNothing()
     {
-        PlayerPrefs.SetInt("UnlockedLevelNo", 2);
-        UiHelper ui = LevelSelection();
-        ui.SetLevel(3);
-        GameObject lockPanel = Off("LockPanel");
-        ui.playLevel(lockPanel);
-        Assert.True(lockPanel.activeSelf);
-        Assert.False(ui.ExitD.activeSelf);
-        Assert.Equal(-1, Application.loadedLevel);
+        Assert.Equal((true, false, -1), Play(3));
     }
 
     [Fact]
