@@ -6,14 +6,10 @@ using System.Linq;
 
 namespace AdColony
 {
-    public class Zone
-    {
-        public string Identifier;
-    }
+    public class Zone { }
 
     public class InterstitialAd
     {
-        public string ZoneId;
         public bool Expired;
     }
 
@@ -49,7 +45,7 @@ namespace AdColony
         // Answers with one zone for each zone id that is not empty.
         public static void Configure(string appId, AppOptions options, params string[] zoneIds)
         {
-            List<Zone> zones = zoneIds.Where(id => !string.IsNullOrEmpty(id)).Select(id => new Zone { Identifier = id }).ToList();
+            List<Zone> zones = zoneIds.Where(id => !string.IsNullOrEmpty(id)).Select(id => new Zone()).ToList();
             OnConfigurationCompleted?.Invoke(zones);
         }
 
@@ -58,7 +54,7 @@ namespace AdColony
             if (string.IsNullOrEmpty(zoneId))
                 OnRequestInterstitialFailed?.Invoke();
             else
-                OnRequestInterstitial?.Invoke(new InterstitialAd { ZoneId = zoneId });
+                OnRequestInterstitial?.Invoke(new InterstitialAd());
         }
 
         public static void ShowAd(InterstitialAd ad)

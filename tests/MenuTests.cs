@@ -268,18 +268,17 @@ public class CallbackTests : EngineTest
         UiHelper menu = Add<UiHelper>();
         LevelLoad loading = Add<LevelLoad>();
         GameObject panel = new GameObject("Panel");
-        helper.setActiveObjectFalse(panel);
-        Assert.False(panel.activeSelf);
-        helper.setObjectActive(panel);
-        Assert.True(panel.activeSelf);
-        menu.NO(panel);
-        Assert.False(panel.activeSelf);
-        menu.Active(panel);
-        Assert.True(panel.activeSelf);
-        loading.NO(panel);
-        Assert.False(panel.activeSelf);
-        loading.Active(panel);
-        Assert.True(panel.activeSelf);
+        var switches = new (Action<GameObject> off, Action<GameObject> on)[]
+        {
+            (helper.setActiveObjectFalse, helper.setObjectActive), (menu.NO, menu.Active), (loading.NO, loading.Active),
+        };
+        foreach (var (off, on) in switches)
+        {
+            off(panel);
+            Assert.False(panel.activeSelf);
+            on(panel);
+            Assert.True(panel.activeSelf);
+        }
 
         string log = Logged(() =>
         {
