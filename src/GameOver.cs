@@ -46,11 +46,14 @@ public class GameOver : MonoBehaviour {
     {
    
 
-        // LevelNo and the "LoadLevel" name advance together. From level 3 this stores 4 and
-        // "Level4".
+        // LevelNo and the "LoadLevel" name advance together, up to 10. From level 3 this stores 4
+        // and "Level4".
         int Levelno = PlayerPrefs.GetInt("LevelNo");
         Debug.Log(Levelno);
-        Levelno = Levelno + 1;
+        if (Levelno <= 9)
+        {
+            Levelno = Levelno + 1;
+        }
         PlayerPrefs.SetInt("LevelNo", Levelno);
         PlayerPrefs.SetString("LoadLevel", "Level" + Levelno.ToString());
         PlayerPrefs.SetInt("LevelNo", Levelno);

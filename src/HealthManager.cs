@@ -95,10 +95,10 @@ public class HealthManager : MonoBehaviour
 
         if (obj.gameObject.tag == "Health")
         {
-            // The pickup is disabled so it cannot fire again. It adds 10 seconds to the level
-            // time.
+            // The pickup is disabled so it cannot fire again. It takes 10 off the crash count, down
+            // to 0, and adds 10 seconds to the level time.
             obj.gameObject.SetActive(false);
-            intCounter = intCounter + 10;
+            intCounter = Mathf.Max(0, intCounter - 10);
             if (healthcounter < 2)
             {
                 healthcounter++;

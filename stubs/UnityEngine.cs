@@ -186,6 +186,11 @@ namespace UnityEngine
         {
             return Math.Min(Math.Max(value, min), max);
         }
+
+        public static float Max(float a, float b)
+        {
+            return Math.Max(a, b);
+        }
     }
 
     public static class Time

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class AdsTests : EngineTest
@@ -35,7 +36,8 @@ public class AdsTests : EngineTest
     public void AnEmptyZoneIdLeavesSetupFailed()
     {
         Z.AdsBehaviour ads = Ads("");
-        Assert.Contains("Configure Failed", Logged(ads.ShowAd));
+        string log = Logged(() => { ads.ShowAd(); ads.ShowAd(); });
+        Assert.Single(Regex.Matches(log, "Configure Failed"));
         Assert.False(ads.isAdReady());
         Assert.Empty(requested);
     }

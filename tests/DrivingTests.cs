@@ -167,6 +167,7 @@ public class DrivingTests : EngineTest
         run.gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = new Vector3(0, 0, 65) });
         Assert.Equal(0f, run.intCounter);
 
+        run.gameObject.SendMessage("OnTriggerEnter", Trigger("Health"));
         Collision hard = new Collision { relativeVelocity = new Vector3(0, 0, 66) };
         int[] lostAt = new int[3];
         for (int i = 1; i <= 180; i++)

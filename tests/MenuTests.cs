@@ -154,6 +154,10 @@ public class ResultTests : EngineTest
         Assert.Equal("Level3", PlayerPrefs.GetString("LoadLevel"));
         Assert.Equal(1, Application.loadedLevel);
 
+        PlayerPrefs.SetInt("LevelNo", 10);
+        result._Next();
+        Assert.Equal((10, "Level10"), (PlayerPrefs.GetInt("LevelNo"), PlayerPrefs.GetString("LoadLevel")));
+
         Application.loadedLevel = -1;
         result._Restart();
         Assert.Equal(1, Application.loadedLevel);

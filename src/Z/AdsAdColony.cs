@@ -94,7 +94,8 @@ namespace Z
                 Debug.Log("AdColony.Ads.OnClosed called, expired: " + ad_.Expired);
 
                 IsAdAvailable = false;
-                // The next ad is requested as soon as one closes.
+                // The closed ad is dropped, and the next is requested as soon as one closes.
+                Ad = null;
                 LoadAd();
             };
 
@@ -102,7 +103,7 @@ namespace Z
             {
                 Debug.Log("AdColony.Ads.OnExpiring called");
                 IsAdAvailable = false;
-                // With Ad cleared, ShowAd falls back to ConfigureAds until a new ad arrives.
+                // With Ad cleared, ShowAd shows nothing until a new ad arrives.
                 Ad = null;
                 LoadAd();
             };
@@ -152,14 +153,14 @@ namespace Z
         public override void ShowAd()
         {
             base.ShowAd();
-            // With no ad held, setup starts again instead of showing anything. An ad can only be
-            // shown on a later call.
+            // With no ad held, the first call sets AdColony up instead of showing anything. An ad
+            // can only be shown on a later call.
             if (Ad != null)
             {
                 Debug.Log("[AdsAdColony] ShowAd ().");
                 AdColony.Ads.ShowAd(Ad);
             }
-            else
+            else if (zoneIDs == null)
             {
                 ConfigureAds();
             }
