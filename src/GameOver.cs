@@ -22,14 +22,14 @@ public class GameOver : MonoBehaviour {
             LevelComp.SetActive(true);
          Next.SetActive(true);
 
-            int Levelunloock = PlayerPrefs.GetInt("UnlockedLevelNo");
+            int unlockedLevel = PlayerPrefs.GetInt("UnlockedLevelNo");
             // Unlocking stops at 10. Any completion raises the count by one, whichever level was
             // played.
-            if (Levelunloock < 10)
+            if (unlockedLevel < 10)
             {
 
-                Levelunloock = Levelunloock + 1;
-                PlayerPrefs.SetInt("UnlockedLevelNo", Levelunloock);
+                unlockedLevel = unlockedLevel + 1;
+                PlayerPrefs.SetInt("UnlockedLevelNo", unlockedLevel);
                 PlayerPrefs.Save();
                 Debug.Log(" UnlockedLevelNo   "+PlayerPrefs.GetInt("UnlockedLevelNo"));
             }

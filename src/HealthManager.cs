@@ -56,11 +56,11 @@ public class HealthManager : MonoBehaviour
     }
 
 
-    void OnCollisionEnter(Collision C)
+    void OnCollisionEnter(Collision collision)
     {
 
         // Only impacts with a relative speed above 65 count as hits.
-        if (C.relativeVelocity.magnitude > 65f)
+        if (collision.relativeVelocity.magnitude > 65f)
 
         {
 
@@ -87,17 +87,17 @@ public class HealthManager : MonoBehaviour
 
     }
 
-    void OnTriggerEnter(Collider obj)
+    void OnTriggerEnter(Collider col)
     {
 
 
 
 
-        if (obj.gameObject.tag == "Health")
+        if (col.gameObject.tag == "Health")
         {
             // The pickup is disabled so it cannot fire again. It takes 10 off the crash count, down
             // to 0, and adds 10 seconds to the level time.
-            obj.gameObject.SetActive(false);
+            col.gameObject.SetActive(false);
             intCounter = Mathf.Max(0, intCounter - 10);
             if (healthcounter < 2)
             {
@@ -109,22 +109,22 @@ public class HealthManager : MonoBehaviour
         }
 
 
-        else if (obj.gameObject.tag == "Time")
+        else if (col.gameObject.tag == "Time")
         {
-            obj.gameObject.SetActive(false);
+            col.gameObject.SetActive(false);
             // A time pickup adds 4 seconds.
             _GameTime.levelTimeRemaining += 4;
-            Destroy(obj);
+            Destroy(col);
         }
 
-        else if (obj.gameObject.tag == "LevelComplete")
+        else if (col.gameObject.tag == "LevelComplete")
         {
             // Clearing the camera target stops the follow. The result scene loads after a
             // one-second delay.
             StartCoroutine(LevelComplete());
             m_vehicleCamera.target = null;
         }
-        else if (obj.gameObject.tag == "GameOver")
+        else if (col.gameObject.tag == "GameOver")
         {
             Instantiate(DeathEffect, transform.position, transform.rotation);
             m_vehicleCamera.target = null;

@@ -52,9 +52,9 @@ public class LevelLoad : MonoBehaviour {
     {
         obj.SetActive(false);
     }
-    public void Openurl(string obj)
+    public void Openurl(string url)
     {
-        Application.OpenURL(obj);
+        Application.OpenURL(url);
     }
 
  

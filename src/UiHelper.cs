@@ -73,7 +73,7 @@ public class UiHelper : MonoBehaviour {
         Application.LoadLevel(numb);
     }
 
-    public void playLevel(GameObject lockle)
+    public void playLevel(GameObject lockPanel)
     {
 
         Debug.Log(" UnlockedLevelNo   " + PlayerPrefs.GetInt("UnlockedLevelNo"));
@@ -85,7 +85,7 @@ public class UiHelper : MonoBehaviour {
         // Otherwise the lock panel passed in is shown.
         if (PlayerPrefs.GetInt("UnlockedLevelNo") < PlayerPrefs.GetInt("LevelNo"))
         {
-            lockle.SetActive(true);
+            lockPanel.SetActive(true);
             Debug.Log("lOCK");
 
         }
@@ -148,9 +148,9 @@ public class UiHelper : MonoBehaviour {
     {
         obj.SetActive(false);
     }
-    public void Openurl(string obj)
+    public void Openurl(string url)
     {
-        Application.OpenURL(obj);
+        Application.OpenURL(url);
     }
 
 }

@@ -12,10 +12,10 @@ public class mainmenu : MonoBehaviour {
 		if (GameOver == true) {
 			// Only the game-over menu folds the last run into the lifetime total, so scenes with
 			// GameOver false never change saved distances.
-			float game = PlayerPrefs.GetFloat ("Distance");
+			float distance = PlayerPrefs.GetFloat ("Distance");
 			float total = PlayerPrefs.GetFloat ("TotalDistance");
 
-			total += game;
+			total += distance;
 			PlayerPrefs.SetFloat ("TotalDistance", total);
 			PlayerPrefs.Save ();
 			// Zeroing Distance keeps a reload of this scene from adding the same run twice.
@@ -51,8 +51,8 @@ public class mainmenu : MonoBehaviour {
 	public void restart(int numb){
 		Application.LoadLevel(PlayerPrefs.GetString("Restart"));		
 	}
-	public void Url(string numb){
-		Application.OpenURL(numb);
+	public void Url(string url){
+		Application.OpenURL(url);
 	}
 	public void Deactive(GameObject obj){
 		obj.SetActive (false);
