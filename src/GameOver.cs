@@ -56,7 +56,6 @@ public class GameOver : MonoBehaviour {
         }
         PlayerPrefs.SetInt("LevelNo", Levelno);
         PlayerPrefs.SetString("LoadLevel", "Level" + Levelno.ToString());
-        PlayerPrefs.SetInt("LevelNo", Levelno);
         PlayerPrefs.Save();
 
         #pragma warning disable CS0618 // Type or member is obsolete

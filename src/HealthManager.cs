@@ -12,8 +12,6 @@ public class HealthManager : MonoBehaviour
 
     public float intCounter;
 
-    private float floatCounter;
-
     public Text healthText;
 
     public Image healthBar;
@@ -47,8 +45,8 @@ public class HealthManager : MonoBehaviour
     {
         // Adds the straight-line travel of each frame. The total is saved every frame, so the
         // latest value stands when the scene changes.
-        distanceCovered += Vector3.Distance(carController.gameObject.transform.position, oldPosition);
-        oldPosition = carController.gameObject.transform.position;
+        distanceCovered += Vector3.Distance(carController.position, oldPosition);
+        oldPosition = carController.position;
 
         _text.text = distanceCovered.ToString();
         PlayerPrefs.SetFloat("Distance", distanceCovered);

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 public class SkySelection : MonoBehaviour
 {
     public Material night, day;
-    private int showingCar;
     public float adjustment = 1;
 
     void Start()

@@ -80,7 +80,6 @@ public class UiHelper : MonoBehaviour {
 
         Time.timeScale = 1;
 
-       int Levelunloock = PlayerPrefs.GetInt("UnlockedLevelNo");
         // The chosen level opens only when LevelNo is no greater than the unlocked count.
         // Otherwise the lock panel passed in is shown.
         if (PlayerPrefs.GetInt("UnlockedLevelNo") < PlayerPrefs.GetInt("LevelNo"))

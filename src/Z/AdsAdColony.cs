@@ -126,11 +126,9 @@ namespace Z
                 AdOrientation = AdColony.AdOrientationType.AdColonyOrientationAll,
             };
 
-            string appId = m_androidGameId;
-            string zone0 = m_ZoneId_Android;
             // Only the Android zone is requested, and LoadAd uses zoneIDs[0].
-            zoneIDs = new string[] { zone0 };
-            AdColony.Ads.Configure(appId, appOptions, zoneIDs);
+            zoneIDs = new string[] { m_ZoneId_Android };
+            AdColony.Ads.Configure(m_androidGameId, appOptions, zoneIDs);
         }
 
         public override void LoadAd()
